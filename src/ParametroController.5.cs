@@ -1,0 +1,313 @@
+using System;
+using System.Threading.Tasks;
+using JallaVan.Api.Controllers.Base;
+using JallaVan.Application.Core;
+using JallaVan.Application.Requests;
+using JallaVan.Application.Requests.Parametro;
+using MediatR;
+using Microsoft.AspNetCore.Mvc;
+
+namespace JallaVan.Api.Controllers
+{
+    [Route("api/[controller]")]
+    public partial class ParametroController : Controller
+    {
+        #region Classificação
+
+        /// <summary>
+        /// Full fetch: DateTime.MinValue is passed as the reference date, and the by-id overloads
+        /// pass the same value.
+        /// </summary>
+        public async Task<IActionResult> OnGetClassificacao()
+        {
+            try
+            {
+                // The cast throws InvalidCastException if the handler returns something other than
+                // Response. A null result falls through to 204 No Content.
+                var response = (Response)await _mediator.Send(new QueryClassificacao(DateTime.MinValue));
+
+                if (response != null)
+                    return Ok(response.Value);
+            }
+            catch (Exception e)
+            {
+                Log.AddLog(e);
+                // A bare throw keeps the original stack trace after logging, and the exception
+                // still reaches the pipeline.
+                throw;
+            }
+
+            // Reached only when the handler returned null. A response whose Value is null still
+            // goes out as 200.
+            return NoContent();
+
+        }
+
+        public async Task<IActionResult> OnGetClassificacao(DateTime dataSincronizacao, DateTime dataAtual)
+        {
+            // Shifts the client's last sync time into server time and widens it by the tolerance:
+            // reference = sync - (clientNow + tolerance - serverNow). With sync 10:00, client
+            // clock 12:00, server clock 12:02 and a tolerance of 5 minutes, the span is 12:05 -
+            // 12:02 = 3 minutes, so the reference is 9:57. A client clock running behind the
+            // server moves the reference later by that gap, a positive tolerance moves it earlier.
+            // This runs outside the try block, so if the result falls below DateTime.MinValue (for
+            // example, when dataSincronizacao binds to its default) the exception is not logged
+            // here.
+            var dataReferencia = dataSincronizacao - (dataAtual.AddMinutes(sincronismoTolerancia) - DateTime.Now);
+
+            try
+            {
+                var response = (Response)await _mediator.Send(new QueryClassificacao(dataReferencia));
+
+                if (response != null)
+                    return Ok(response.Value);
+            }
+            catch (Exception e)
+            {
+                Log.AddLog(e);
+                throw;
+            }
+
+            return NoContent();
+        }
+
+        /// <summary>
+        /// These overloads are told apart by the parameter shape the route binds: none, two dates,
+        /// or one id string.
+        /// </summary>
+        public async Task<IActionResult> OnGetClassificacao(string idClassificacao)
+        {
+            try
+            {
+                // The id lookup uses the same MinValue reference as the full fetch, so only the id
+                // narrows the result.
+                var response = (Response)await _mediator.Send(new QueryClassificacao(DateTime.MinValue, idClassificacao));
+
+                if (response != null)
+                    return Ok(response.Value);
+            }
+            catch (Exception e)
+            {
+                Log.AddLog(e);
+                throw;
+            }
+
+            return NoContent();
+        }
+       
+       
+
+        #endregion
+        #region Categoria Produto
+
+        public async Task<IActionResult> OnGetCategoriaProduto()
+        {
+            try
+            {
+                var response = (Response)await _mediator.Send(new QueryCategoriaProduto(DateTime.MinValue));
+
+                if (response != null)
+                    return Ok(response.Value);
+            }
+            catch (Exception e)
+            {
+                Log.AddLog(e);
+                throw;
+            }
+
+            return NoContent();
+        }
+
+        public async Task<IActionResult> OnGetCategoriaProduto(DateTime dataSincronizacao, DateTime dataAtual)
+        {
+            // Same clock-offset and tolerance correction as the classification delta above.
+            var dataReferencia = dataSincronizacao - (dataAtual.AddMinutes(sincronismoTolerancia) - DateTime.Now);
+
+            try
+            {
+                var response = (Response)await _mediator.Send(new QueryCategoriaProduto(dataReferencia));
+
+                if (response != null)
+                    return Ok(response.Value);
+            }
+            catch (Exception e)
+            {
+                Log.AddLog(e);
+                throw;
+            }
+
+            return NoContent();
+        }
+
+        public async Task<IActionResult> OnGetCategoriaProduto(string idCategoriaProduto)
+        {
+            try
+            {
+                var response = (Response)await _mediator.Send(new QueryCategoriaProduto(DateTime.MinValue, idCategoriaProduto));
+
+                if (response != null)
+                    return Ok(response.Value);
+            }
+            catch (Exception e)
+            {
+                Log.AddLog(e);
+                throw;
+            }
+
+            return NoContent();
+        }
+
+
+
+
+        #endregion
+        #region Unidade de Medida
+
+        public async Task<IActionResult> OnGetUnidadeMedida()
+        {
+            try
+            {
+                var response = (Response)await _mediator.Send(new QueryUnidadeMedida(DateTime.MinValue));
+
+                if (response != null)
+                    return Ok(response.Value);
+            }
+            catch (Exception e)
+            {
+                Log.AddLog(e);
+                throw;
+            }
+
+            return NoContent();
+        }
+
+        public async Task<IActionResult> OnGetUnidadeMedida(DateTime dataSincronizacao, DateTime dataAtual)
+        {
+            // Same clock-offset and tolerance correction as the classification delta above.
+            var dataReferencia = dataSincronizacao - (dataAtual.AddMinutes(sincronismoTolerancia) - DateTime.Now);
+
+            try
+            {
+                var response = (Response)await _mediator.Send(new QueryUnidadeMedida(dataReferencia));
+
+                if (response != null)
+                    return Ok(response.Value);
+            }
+            catch (Exception e)
+            {
+                Log.AddLog(e);
+                throw;
+            }
+
+            return NoContent();
+        }
+
+        public async Task<IActionResult> OnGetUnidadeMedida(string idUnidadeMedida)
+        {
+            try
+            {
+                var response = (Response)await _mediator.Send(new QueryUnidadeMedida(DateTime.MinValue, idUnidadeMedida));
+
+                if (response != null)
+                    return Ok(response.Value);
+            }
+            catch (Exception e)
+            {
+                Log.AddLog(e);
+                throw;
+            }
+
+            return NoContent();
+        }
+
+
+
+
+        #endregion
+        #region TimoFrete
+
+        public async Task<IActionResult> OnGetTipoFrete()
+        {
+            try
+            {
+                var response = (Response)await _mediator.Send(new QueryTipoFrete(DateTime.MinValue));
+
+                if (response != null)
+                    return Ok(response.Value);
+            }
+            catch (Exception e)
+            {
+                Log.AddLog(e);
+                throw;
+            }
+
+            return NoContent();
+        }
+
+        public async Task<IActionResult> OnGetTipoFrete(DateTime dataSincronizacao, DateTime dataAtual)
+        {
+            // Same clock-offset and tolerance correction as the classification delta above.
+            var dataReferencia = dataSincronizacao - (dataAtual.AddMinutes(sincronismoTolerancia) - DateTime.Now);
+
+            try
+            {
+                var response = (Response)await _mediator.Send(new QueryTipoFrete(dataReferencia));
+
+                if (response != null)
+                    return Ok(response.Value);
+            }
+            catch (Exception e)
+            {
+                Log.AddLog(e);
+                throw;
+            }
+
+            return NoContent();
+        }
+
+        public async Task<IActionResult> OnGetTipoFrete(string idTipoFrete)
+        {
+            try
+            {
+                var response = (Response)await _mediator.Send(new QueryTipoFrete(DateTime.MinValue, idTipoFrete));
+
+                if (response != null)
+                    return Ok(response.Value);
+            }
+            catch (Exception e)
+            {
+                Log.AddLog(e);
+                throw;
+            }
+
+            return NoContent();
+        }
+
+
+
+
+        #endregion
+
+        /// <summary>
+        /// Configuration has only a full fetch. It has no delta or by-id overload.
+        /// </summary>
+        public async Task<IActionResult> OnGetConfiguracao()
+        {
+            try
+            {
+                // Configuration takes null rather than a reference date.
+                var response = (Response)await _mediator.Send(new QueryConfiguracao(null));
+
+                if (response != null)
+                    return Ok(response.Value);
+            }
+            catch (Exception e)
+            {
+                Log.AddLog(e);
+                throw;
+            }
+
+            return NoContent();
+        }
+    }
+}
