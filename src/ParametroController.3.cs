@@ -1,4 +1,3 @@
-using JallaVan.Api.Constants;
 using JallaVan.Application.Core;
 using JallaVan.Application.Requests;
 using MediatR;
@@ -10,7 +9,6 @@ using System.Threading.Tasks;
 
 namespace JallaVan.Api.Controllers
 {
-    [Route("api/[controller]")]
     public partial class ParametroController : Controller
     {
         #region UF

@@ -1,4 +1,3 @@
-using JallaVan.Api.Attributes;
 using JallaVan.Application.Core;
 using JallaVan.Application.Requests;
 using JallaVan.Domain.Dtos;

@@ -1,6 +1,5 @@
 using System;
 using System.Threading.Tasks;
-using JallaVan.Api.Controllers.Base;
 using JallaVan.Application.Core;
 using JallaVan.Application.Requests;
 using JallaVan.Application.Requests.Parametro;
@@ -9,7 +8,6 @@ using Microsoft.AspNetCore.Mvc;
 
 namespace JallaVan.Api.Controllers
 {
-    [Route("api/[controller]")]
     public partial class ParametroController : Controller
     {
         #region Classificação

@@ -1,8 +1,6 @@
 using System;
 using System.Collections.Generic;
 using System.Threading.Tasks;
-using JallaVan.Api.Util;
-using JallaVan.Api.ViewModels;
 using JallaVan.Application.Core;
 using JallaVan.Application.Requests;
 using JallaVan.Application.Resources.Response;
@@ -14,7 +12,6 @@ using Microsoft.Extensions.Configuration;
 
 namespace JallaVan.Api.Controllers
 {
-    [Route("api/[controller]")]
     public partial class ParametroController : Controller
     {
         [HttpGet]

@@ -314,13 +314,6 @@ namespace JallaVan.Api.Controllers
         #region "Representante"
 
         [HttpGet]
-        [Route("Representante")]
-        public async Task<IActionResult> GetRepresentante()
-        {
-            return null;
-        }
-
-        [HttpGet]
         [Route("Representante/{dataSincronizacao}/{dataAtual}")]
         public async Task<IActionResult> GetRepresentanteSincronizacao(
             DateTime dataSincronizacao,
@@ -341,13 +334,6 @@ namespace JallaVan.Api.Controllers
         #region "Transportadora"
 
         [HttpGet]
-        [Route("Transportadora")]
-        public async Task<IActionResult> GetTransportadora()
-        {
-            return null;
-        }
-
-        [HttpGet]
         [Route("Transportadora/{dataSincronizacao}/{dataAtual}")]
         public async Task<IActionResult> GetTransportadoraSincronizacao(
             DateTime dataSincronizacao,
@@ -366,17 +352,6 @@ namespace JallaVan.Api.Controllers
         #endregion
 
         #region "Tabela Preco"
-
-        /// <summary>
-        /// Price tables expose only the full read. There is no synchronisation or by-identifier
-        /// route for this entity.
-        /// </summary>
-        [HttpGet]
-        [Route("TabelaPreco")]
-        public async Task<IActionResult> GetTabelaPreco()
-        {
-            return null;
-        }
 
         #endregion
 

@@ -1,0 +1,21 @@
+-- Run on every start: creates the tables that are missing. Dates are text, yyyy-MM-dd HH:mm:ss.
+CREATE TABLE IF NOT EXISTS usuario (id_usuario INTEGER PRIMARY KEY, login TEXT NOT NULL UNIQUE, senha TEXT NOT NULL, nome TEXT, data_alteracao TEXT NOT NULL);
+CREATE TABLE IF NOT EXISTS estabelecimento (id_estabelecimento INTEGER PRIMARY KEY, descricao TEXT, data_alteracao TEXT NOT NULL);
+CREATE TABLE IF NOT EXISTS modelo_documento (id_modelo_documento INTEGER PRIMARY KEY, descricao TEXT, data_alteracao TEXT NOT NULL);
+CREATE TABLE IF NOT EXISTS etapa_pedido (id_etapa_pedido INTEGER PRIMARY KEY, descricao TEXT, data_alteracao TEXT NOT NULL);
+CREATE TABLE IF NOT EXISTS situacao_pedido_item (id_situacao_pedido_item INTEGER PRIMARY KEY, descricao TEXT, data_alteracao TEXT NOT NULL);
+CREATE TABLE IF NOT EXISTS condicao_pagamento (id_condicao_pagamento INTEGER PRIMARY KEY, descricao TEXT, data_alteracao TEXT NOT NULL);
+CREATE TABLE IF NOT EXISTS modelo_documento_condicao_pagamento (id_modelo_documento INTEGER, id_condicao_pagamento INTEGER, data_alteracao TEXT NOT NULL, PRIMARY KEY (id_modelo_documento, id_condicao_pagamento));
+CREATE TABLE IF NOT EXISTS uf (id_uf TEXT PRIMARY KEY, descricao TEXT, data_alteracao TEXT NOT NULL);
+CREATE TABLE IF NOT EXISTS municipio (id_uf TEXT, id_municipio TEXT, descricao TEXT, data_alteracao TEXT NOT NULL, PRIMARY KEY (id_uf, id_municipio));
+CREATE TABLE IF NOT EXISTS fornecedor (id_fornecedor INTEGER PRIMARY KEY, descricao TEXT, data_alteracao TEXT NOT NULL);
+CREATE TABLE IF NOT EXISTS representante (id_representante INTEGER PRIMARY KEY, descricao TEXT, data_alteracao TEXT NOT NULL);
+CREATE TABLE IF NOT EXISTS transportadora (id_transportadora INTEGER PRIMARY KEY, descricao TEXT, data_alteracao TEXT NOT NULL);
+CREATE TABLE IF NOT EXISTS tabela_preco (id_tabela_preco INTEGER PRIMARY KEY, descricao TEXT, data_alteracao TEXT NOT NULL);
+CREATE TABLE IF NOT EXISTS classificacao (id_classificacao INTEGER PRIMARY KEY, descricao TEXT, data_alteracao TEXT NOT NULL);
+CREATE TABLE IF NOT EXISTS categoria_produto (id_categoria_produto INTEGER PRIMARY KEY, descricao TEXT, data_alteracao TEXT NOT NULL);
+CREATE TABLE IF NOT EXISTS unidade_medida (id_unidade_medida INTEGER PRIMARY KEY, descricao TEXT, data_alteracao TEXT NOT NULL);
+CREATE TABLE IF NOT EXISTS tipo_frete (id_tipo_frete INTEGER PRIMARY KEY, descricao TEXT, data_alteracao TEXT NOT NULL);
+CREATE TABLE IF NOT EXISTS configuracao (chave TEXT PRIMARY KEY, valor TEXT, data_alteracao TEXT NOT NULL);
+CREATE TABLE IF NOT EXISTS icms_origem_destino (uf_origem TEXT, uf_destino TEXT, aliquota REAL, data_alteracao TEXT NOT NULL, PRIMARY KEY (uf_origem, uf_destino));
+CREATE TABLE IF NOT EXISTS ncm_mva_original (id_ncm TEXT, id_estabelecimento INTEGER, excecao_fiscal INTEGER, uf TEXT, mva REAL, data_alteracao TEXT NOT NULL, PRIMARY KEY (id_ncm, id_estabelecimento, excecao_fiscal, uf));
