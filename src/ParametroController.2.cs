@@ -16,7 +16,6 @@ namespace JallaVan.Api.Controllers
         /// </summary>
         /// <param name="dataSincronizacao">Data da última sincronização</param>
         /// <param name="dataAtual">Data atual do cliente</param>
-        [HttpGet("ModeloDocumento")]
         public async Task<IActionResult> GetAllModeloDocumento(DateTime dataSincronizacao, DateTime dataAtual)
         {
             //Obtem a data da última sincronização, ajustando com a tolerância.
@@ -107,7 +106,6 @@ namespace JallaVan.Api.Controllers
         /// </summary>
         /// <param name="dataSincronizacao">Data da última sincronização</param>
         /// <param name="dataAtual">Data atual do cliente</param>
-        [HttpGet("EtapaPedido")]
         public async Task<IActionResult> GetAllEtapaPedido(DateTime dataSincronizacao, DateTime dataAtual)
         {
             //Obtem a data da última sincronização, ajustando com a tolerância.
@@ -184,7 +182,6 @@ namespace JallaVan.Api.Controllers
         /// </summary>
         /// <param name="dataSincronizacao">Data da última sincronização</param>
         /// <param name="dataAtual">Data atual do cliente</param>
-        [HttpGet("SituacaoPedidoItem")]
         public async Task<IActionResult> GetAllSituacaoPedidoItem(DateTime dataSincronizacao, DateTime dataAtual)
         {
             //Obtem a data da última sincronização, ajustando com a tolerância.
@@ -261,7 +258,6 @@ namespace JallaVan.Api.Controllers
         /// </summary>
         /// <param name="dataSincronizacao">Data da última sincronização</param>
         /// <param name="dataAtual">Data atual do cliente</param>
-        [HttpGet("CondicaoPagamento")]
         public async Task<IActionResult> GetAllCondicaoPagamento(DateTime dataSincronizacao, DateTime dataAtual)
         {
             //Obtem a data da última sincronização, ajustando com a tolerância.

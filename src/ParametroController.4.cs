@@ -24,7 +24,7 @@ namespace JallaVan.Api.Controllers
         /// <response code="200">Consulta realizada com sucesso, verificar o campo data para saber se há registro</response>
         /// <response code="204">Consulta realizada com sucesso, porém não houve registros para este parâmetro</response>
         /// <response code="500">Falha no serviço</response>
-        [HttpGet("{dataSincronizacao}/Fornecedor")]
+        [HttpGet("{dataSincronizacao:datetime}/Fornecedor")]
         [Authorize(Policy = "Integration")]        
         [ProducesResponseType(typeof(ListDto<FornecedorDto>), 200)]        
         [ProducesResponseType(typeof(Response), 204)]
@@ -139,7 +139,7 @@ namespace JallaVan.Api.Controllers
         /// <response code="200">Consulta realizada com sucesso, verificar o campo data para saber se há registro</response>
         /// <response code="204">Consulta realizada com sucesso, porém não houve registros para este parâmetro</response>
         /// <response code="500">Falha no serviço</response>
-        [HttpGet("{dataSincronizacao}/Representante")]
+        [HttpGet("{dataSincronizacao:datetime}/Representante")]
         [Authorize(Policy = "Integration")]
         [ProducesResponseType(typeof(ListDto<RepresentanteDto>), 200)]
         [ProducesResponseType(typeof(Response), 204)]
@@ -246,7 +246,7 @@ namespace JallaVan.Api.Controllers
         /// <response code="200">Consulta realizada com sucesso, verificar o campo data para saber se há registro</response>
         /// <response code="204">Consulta realizada com sucesso, porém não houve registros para este parâmetro</response>
         /// <response code="500">Falha no serviço</response>
-        [HttpGet("{dataSincronizacao}/Transportadora")]
+        [HttpGet("{dataSincronizacao:datetime}/Transportadora")]
         [Authorize(Policy = "Integration")]
         [ProducesResponseType(typeof(ListDto<TransportadoraDto>), 200)]
         [ProducesResponseType(typeof(Response), 204)]
@@ -352,7 +352,7 @@ namespace JallaVan.Api.Controllers
         /// <response code="200">Consulta realizada com sucesso, verificar o campo data para saber se há registro</response>
         /// <response code="204">Consulta realizada com sucesso, porém não houve registros para este parâmetro</response>
         /// <response code="500">Falha no serviço</response>
-        [HttpGet("{dataSincronizacao}/TabelaPreco")]
+        [HttpGet("{dataSincronizacao:datetime}/TabelaPreco")]
         [Authorize(Policy = "Integration")]
         [ProducesResponseType(typeof(ListDto<TabelaPrecoDto>), 200)]
         [ProducesResponseType(typeof(Response), 204)]

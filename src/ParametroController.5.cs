@@ -16,6 +16,7 @@ namespace JallaVan.Api.Controllers
         /// Full fetch: DateTime.MinValue is passed as the reference date, and the by-id overloads
         /// pass the same value.
         /// </summary>
+        [HttpGet("classificacoes")]
         public async Task<IActionResult> OnGetClassificacao()
         {
             try
@@ -98,6 +99,7 @@ namespace JallaVan.Api.Controllers
         #endregion
         #region Categoria Produto
 
+        [HttpGet("CategoriaProduto")]
         public async Task<IActionResult> OnGetCategoriaProduto()
         {
             try
@@ -116,6 +118,7 @@ namespace JallaVan.Api.Controllers
             return NoContent();
         }
 
+        [HttpGet("CategoriaProduto/{dataSincronizacao}/{dataAtual}")]
         public async Task<IActionResult> OnGetCategoriaProduto(DateTime dataSincronizacao, DateTime dataAtual)
         {
             // Same clock-offset and tolerance correction as the classification delta above.
@@ -137,6 +140,7 @@ namespace JallaVan.Api.Controllers
             return NoContent();
         }
 
+        [HttpGet("CategoriaProduto/Id/{idCategoriaProduto}")]
         public async Task<IActionResult> OnGetCategoriaProduto(string idCategoriaProduto)
         {
             try
@@ -161,6 +165,7 @@ namespace JallaVan.Api.Controllers
         #endregion
         #region Unidade de Medida
 
+        [HttpGet("UnidadeMedida")]
         public async Task<IActionResult> OnGetUnidadeMedida()
         {
             try
@@ -179,6 +184,7 @@ namespace JallaVan.Api.Controllers
             return NoContent();
         }
 
+        [HttpGet("UnidadeMedida/{dataSincronizacao}/{dataAtual}")]
         public async Task<IActionResult> OnGetUnidadeMedida(DateTime dataSincronizacao, DateTime dataAtual)
         {
             // Same clock-offset and tolerance correction as the classification delta above.
@@ -200,6 +206,7 @@ namespace JallaVan.Api.Controllers
             return NoContent();
         }
 
+        [HttpGet("UnidadeMedida/Id/{idUnidadeMedida}")]
         public async Task<IActionResult> OnGetUnidadeMedida(string idUnidadeMedida)
         {
             try
@@ -224,6 +231,7 @@ namespace JallaVan.Api.Controllers
         #endregion
         #region TimoFrete
 
+        [HttpGet("TipoFrete")]
         public async Task<IActionResult> OnGetTipoFrete()
         {
             try
@@ -242,6 +250,7 @@ namespace JallaVan.Api.Controllers
             return NoContent();
         }
 
+        [HttpGet("TipoFrete/{dataSincronizacao}/{dataAtual}")]
         public async Task<IActionResult> OnGetTipoFrete(DateTime dataSincronizacao, DateTime dataAtual)
         {
             // Same clock-offset and tolerance correction as the classification delta above.
@@ -263,6 +272,7 @@ namespace JallaVan.Api.Controllers
             return NoContent();
         }
 
+        [HttpGet("TipoFrete/Id/{idTipoFrete}")]
         public async Task<IActionResult> OnGetTipoFrete(string idTipoFrete)
         {
             try
@@ -289,6 +299,7 @@ namespace JallaVan.Api.Controllers
         /// <summary>
         /// Configuration has only a full fetch. It has no delta or by-id overload.
         /// </summary>
+        [HttpGet("Configuracao")]
         public async Task<IActionResult> OnGetConfiguracao()
         {
             try

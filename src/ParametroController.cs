@@ -4,6 +4,8 @@ using MediatR;
 using Microsoft.AspNetCore.Mvc;
 using Microsoft.Extensions.Configuration;
 using Flunt.Notifications;
+using JallaVan.Application.Core;
+using JallaVan.Application.Requests;
 using Microsoft.AspNetCore.Cors;
 using Microsoft.AspNetCore.Http;
 
@@ -39,7 +41,19 @@ namespace JallaVan.Api.Controllers
         [Route("Estabelecimento")]
         public async Task<IActionResult> GetEstabelecimento()
         {
-            return null;
+            Response response;
+            try
+            {
+                response = await _mediator.Send(new QueryEstabelecimento(DateTime.MinValue, null));
+            }
+            catch (Exception ex)
+            {
+                Log.AddLog(ex);
+                throw;
+            }
+
+            if (response == null) return NoContent();
+            return Ok(response.Value);
         }
 
         /// <summary>
@@ -53,7 +67,21 @@ namespace JallaVan.Api.Controllers
             DateTime dataSincronizacao,
             DateTime dataAtual)
         {
-            return null;
+            DateTime dataSincronizacaoAjustada = dataSincronizacao - (dataAtual.AddMinutes(sincronismoTolerancia) - DateTime.Now);
+
+            Response response;
+            try
+            {
+                response = await _mediator.Send(new QueryEstabelecimento(dataSincronizacaoAjustada, null));
+            }
+            catch (Exception ex)
+            {
+                Log.AddLog(ex);
+                throw;
+            }
+
+            if (response == null) return NoContent();
+            return Ok(response.Value);
         }
 
         /// <summary>
@@ -64,7 +92,19 @@ namespace JallaVan.Api.Controllers
         [Route("Estabelecimento/Id/{idEstabelecimento}")]
         public async Task<IActionResult> GetEstabelecimentoId(string idEstabelecimento)
         {
-            return null;
+            Response response;
+            try
+            {
+                response = await _mediator.Send(new QueryEstabelecimento(DateTime.MinValue, idEstabelecimento));
+            }
+            catch (Exception ex)
+            {
+                Log.AddLog(ex);
+                throw;
+            }
+
+            if (response == null) return NoContent();
+            return Ok(response.Value);
         }
 
         #endregion
@@ -75,7 +115,19 @@ namespace JallaVan.Api.Controllers
         [Route("ModeloDocumento")]
         public async Task<IActionResult> GetModeloDocumento()
         {
-            return null;
+            Response response;
+            try
+            {
+                response = await _mediator.Send(new QueryModeloDocumento(DateTime.MinValue, null));
+            }
+            catch (Exception ex)
+            {
+                Log.AddLog(ex);
+                throw;
+            }
+
+            if (response == null) return NoContent();
+            return Ok(response.Value);
         }
 
         [HttpGet]
@@ -84,14 +136,14 @@ namespace JallaVan.Api.Controllers
             DateTime dataSincronizacao,
             DateTime dataAtual)
         {
-            return null;
+            return await GetAllModeloDocumento(dataSincronizacao, dataAtual);
         }
 
         [HttpGet]
         [Route("ModeloDocumento/Id/{idModeloDocumento}")]
         public async Task<IActionResult> GetModeloDocumentoId(string idModeloDocumento)
         {
-            return null;
+            return await GetByIdModeloDocumento(idModeloDocumento);
         }
 
         #endregion
@@ -102,7 +154,7 @@ namespace JallaVan.Api.Controllers
         [Route("EtapaPedido")]
         public async Task<IActionResult> GetEtapaPedido()
         {
-            return null;
+            return await GetTodosEtapaPedido();
         }
 
         [HttpGet]
@@ -111,14 +163,14 @@ namespace JallaVan.Api.Controllers
             DateTime dataSincronizacao,
             DateTime dataAtual)
         {
-            return null;
+            return await GetAllEtapaPedido(dataSincronizacao, dataAtual);
         }
 
         [HttpGet]
         [Route("EtapaPedido/Id/{idEtapaPedido}")]
         public async Task<IActionResult> GetEtapaPedidoId(string idEtapaPedido)
         {
-            return null;
+            return await GetByIdEtapaPedido(idEtapaPedido);
         }
 
         #endregion
@@ -129,7 +181,7 @@ namespace JallaVan.Api.Controllers
         [Route("SituacaoPedidoItem")]
         public async Task<IActionResult> GetSituacaoPedidoItem()
         {
-            return null;
+            return await GetTodosSituacaoPedidoItem();
         }
 
         [HttpGet]
@@ -138,14 +190,14 @@ namespace JallaVan.Api.Controllers
             DateTime dataSincronizacao,
             DateTime dataAtual)
         {
-            return null;
+            return await GetAllSituacaoPedidoItem(dataSincronizacao, dataAtual);
         }
 
         [HttpGet]
         [Route("SituacaoPedidoItem/Id/{idSituacaoPedidoItem}")]
         public async Task<IActionResult> GetSituacaoPedidoItemId(string idSituacaoPedidoItem)
         {
-            return null;
+            return await GetByIdSituacaoPedidoItem(idSituacaoPedidoItem);
         }
 
         #endregion
@@ -156,7 +208,7 @@ namespace JallaVan.Api.Controllers
         [Route("CondicaoPagamento")]
         public async Task<IActionResult> GetCondicaoPagamento()
         {
-            return null;
+            return await GetTodosCondicaoPagamento();
         }
 
         [HttpGet]
@@ -165,14 +217,14 @@ namespace JallaVan.Api.Controllers
             DateTime dataSincronizacao,
             DateTime dataAtual)
         {
-            return null;
+            return await GetAllCondicaoPagamento(dataSincronizacao, dataAtual);
         }
 
         [HttpGet]
         [Route("CondicaoPagamento/Id/{idCondicaoPagamento}")]
         public async Task<IActionResult> GetCondicaoPagamentoId(string idCondicaoPagamento)
         {
-            return null;
+            return await GetByIdCondicaoPagamento(idCondicaoPagamento);
         }
 
         #endregion
@@ -183,7 +235,7 @@ namespace JallaVan.Api.Controllers
         [Route("ModeloDocumentoCondicaoPagamento")]
         public async Task<IActionResult> GetModeloDocumentoCondicaoPagamento()
         {
-            return null;
+            return await QueryModeloDocumentoCondicaoPagamento();
         }
 
         [HttpGet]
@@ -192,7 +244,7 @@ namespace JallaVan.Api.Controllers
             DateTime dataSincronizacao,
             DateTime dataAtual)
         {
-            return null;
+            return await QueryModeloDocumentoCondicaoPagamento(dataSincronizacao, dataAtual);
         }
 
         /// <summary>
@@ -203,7 +255,7 @@ namespace JallaVan.Api.Controllers
         [Route("ModeloDocumentoCondicaoPagamento/Id/{idModeloDocumento}")]
         public async Task<IActionResult> GetModeloDocumentoCondicaoPagamentoId(string idModeloDocumento)
         {
-            return null;
+            return await QueryModeloDocumentoCondicaoPagamento(idModeloDocumento);
         }
 
         #endregion
@@ -214,7 +266,7 @@ namespace JallaVan.Api.Controllers
         [Route("Uf")]
         public async Task<IActionResult> GetUf()
         {
-            return null;
+            return await QueryUf();
         }
 
         /// <summary>
@@ -228,14 +280,14 @@ namespace JallaVan.Api.Controllers
             DateTime dataSincronizacao,
             DateTime dataAtual)
         {
-            return null;
+            return await QueryUf(dataSincronizacao, dataAtual);
         }
 
         [HttpGet]
         [Route("Uf/Id/{idUf}")]
         public async Task<IActionResult> GetUfId(string idUf)
         {
-            return null;
+            return await QueryUf(idUf);
         }
 
         #endregion
@@ -246,7 +298,7 @@ namespace JallaVan.Api.Controllers
         [Route("Municipio")]
         public async Task<IActionResult> GetMunicipio()
         {
-            return null;
+            return await QueryMunicipio();
         }
 
         [HttpGet]
@@ -255,7 +307,7 @@ namespace JallaVan.Api.Controllers
             DateTime dataSincronizacao,
             DateTime dataAtual)
         {
-            return null;
+            return await QueryMunicipio(dataSincronizacao, dataAtual);
         }
 
         /// <summary>
@@ -266,7 +318,7 @@ namespace JallaVan.Api.Controllers
         [Route("Municipio/Id/{idUf}")]
         public async Task<IActionResult> GetMunicipioId(string idUf)
         {
-            return null;
+            return await QueryMunicipio(idUf);
         }
 
         /// <summary>
@@ -279,7 +331,7 @@ namespace JallaVan.Api.Controllers
         [Route("Municipio/Id/{idUf}/{idMunicipio}")]
         public async Task<IActionResult> GetMunicipioId2(string idUf, string idMunicipio)
         {
-            return null;
+            return await QueryMunicipio(idUf, idMunicipio);
         }
 
         #endregion
@@ -290,7 +342,7 @@ namespace JallaVan.Api.Controllers
         [Route("Fornecedor")]
         public async Task<IActionResult> GetFornecedor()
         {
-            return null;
+            return await QueryFornecedor();
         }
 
         [HttpGet]
@@ -299,14 +351,14 @@ namespace JallaVan.Api.Controllers
             DateTime dataSincronizacao,
             DateTime dataAtual)
         {
-            return null;
+            return await GetFornecedor(dataSincronizacao, dataAtual);
         }
 
         [HttpGet]
         [Route("Fornecedor/Id/{idFornecedor}")]
         public async Task<IActionResult> GetFornecedorId(string idFornecedor)
         {
-            return null;
+            return await GetFornecedor(idFornecedor);
         }
 
         #endregion
@@ -319,14 +371,14 @@ namespace JallaVan.Api.Controllers
             DateTime dataSincronizacao,
             DateTime dataAtual)
         {
-            return null;
+            return await GetRepresentante(dataSincronizacao, dataAtual);
         }
 
         [HttpGet]
         [Route("Representante/Id/{idRepresentante}")]
         public async Task<IActionResult> GetRepresentanteId(string idRepresentante)
         {
-            return null;
+            return await GetRepresentante(idRepresentante);
         }
 
         #endregion
@@ -339,14 +391,14 @@ namespace JallaVan.Api.Controllers
             DateTime dataSincronizacao,
             DateTime dataAtual)
         {
-            return null;
+            return await GetTransportadora(dataSincronizacao, dataAtual);
         }
 
         [HttpGet]
         [Route("Transportadora/Id/{idTransportadora}")]
         public async Task<IActionResult> GetTransportadoraId(string idTransportadora)
         {
-            return null;
+            return await GetTransportadora(idTransportadora);
         }
 
         #endregion
