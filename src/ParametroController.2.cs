@@ -16,10 +16,11 @@ namespace JallaVan.Api.Controllers
         /// </summary>
         /// <param name="dataSincronizacao">Data da última sincronização</param>
         /// <param name="dataAtual">Data atual do cliente</param>
+        [NonAction]
         public async Task<IActionResult> GetAllModeloDocumento(DateTime dataSincronizacao, DateTime dataAtual)
         {
             //Obtem a data da última sincronização, ajustando com a tolerância.
-            DateTime dataSincronizacaoAjustada = dataSincronizacao - (dataAtual.AddMinutes(sincronismoTolerancia) - DateTime.Now);
+            DateTime dataSincronizacaoAjustada = dataSincronizacao == DateTime.MinValue ? DateTime.MinValue : dataSincronizacao - (dataAtual.AddMinutes(sincronismoTolerancia) - DateTime.Now);
 
             // The sync date above is shifted back by the gap between the client's clock plus the
             // tolerance and the server's clock. For example, with a client clock at 10:05, a
@@ -106,10 +107,11 @@ namespace JallaVan.Api.Controllers
         /// </summary>
         /// <param name="dataSincronizacao">Data da última sincronização</param>
         /// <param name="dataAtual">Data atual do cliente</param>
+        [NonAction]
         public async Task<IActionResult> GetAllEtapaPedido(DateTime dataSincronizacao, DateTime dataAtual)
         {
             //Obtem a data da última sincronização, ajustando com a tolerância.
-            DateTime dataSincronizacaoAjustada = dataSincronizacao - (dataAtual.AddMinutes(sincronismoTolerancia) - DateTime.Now);
+            DateTime dataSincronizacaoAjustada = dataSincronizacao == DateTime.MinValue ? DateTime.MinValue : dataSincronizacao - (dataAtual.AddMinutes(sincronismoTolerancia) - DateTime.Now);
 
             // This uses the same clock and tolerance adjustment as the document-template sync, so
             // every sync route shares one rule for the lower bound.
@@ -182,10 +184,11 @@ namespace JallaVan.Api.Controllers
         /// </summary>
         /// <param name="dataSincronizacao">Data da última sincronização</param>
         /// <param name="dataAtual">Data atual do cliente</param>
+        [NonAction]
         public async Task<IActionResult> GetAllSituacaoPedidoItem(DateTime dataSincronizacao, DateTime dataAtual)
         {
             //Obtem a data da última sincronização, ajustando com a tolerância.
-            DateTime dataSincronizacaoAjustada = dataSincronizacao - (dataAtual.AddMinutes(sincronismoTolerancia) - DateTime.Now);
+            DateTime dataSincronizacaoAjustada = dataSincronizacao == DateTime.MinValue ? DateTime.MinValue : dataSincronizacao - (dataAtual.AddMinutes(sincronismoTolerancia) - DateTime.Now);
 
             // The item-status sync uses the adjusted date, so a skewed client clock widens or
             // narrows the window by the size of the skew.
@@ -258,10 +261,11 @@ namespace JallaVan.Api.Controllers
         /// </summary>
         /// <param name="dataSincronizacao">Data da última sincronização</param>
         /// <param name="dataAtual">Data atual do cliente</param>
+        [NonAction]
         public async Task<IActionResult> GetAllCondicaoPagamento(DateTime dataSincronizacao, DateTime dataAtual)
         {
             //Obtem a data da última sincronização, ajustando com a tolerância.
-            DateTime dataSincronizacaoAjustada = dataSincronizacao - (dataAtual.AddMinutes(sincronismoTolerancia) - DateTime.Now);
+            DateTime dataSincronizacaoAjustada = dataSincronizacao == DateTime.MinValue ? DateTime.MinValue : dataSincronizacao - (dataAtual.AddMinutes(sincronismoTolerancia) - DateTime.Now);
 
             // The payment-term sync uses the adjusted date computed above, in the same way as the
             // other sync routes.

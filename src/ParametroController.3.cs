@@ -19,6 +19,7 @@ namespace JallaVan.Api.Controllers
         [Produces("application/json", Type = typeof(Response))]
         [ProducesResponseType(StatusCodes.Status200OK)]
         [ProducesResponseType(StatusCodes.Status400BadRequest)]
+        [NonAction]
         public async Task<IActionResult> QueryUf()
         {
             // Declared outside the try so the return below can read it once the call succeeds.
@@ -52,6 +53,7 @@ namespace JallaVan.Api.Controllers
         [Produces("application/json", Type = typeof(Response))]
         [ProducesResponseType(StatusCodes.Status200OK)]
         [ProducesResponseType(StatusCodes.Status400BadRequest)]
+        [NonAction]
         public async Task<IActionResult> QueryUf(DateTime dataSincronizacao, DateTime dataAtual)
         {
             // Moves the client's last-sync time by the gap between the client's clock and the
@@ -59,7 +61,7 @@ namespace JallaVan.Api.Controllers
             // client now 14:30, server now 14:32, tolerance 5: 14:30 + 5 − 14:32 = 3 minutes, so
             // the filter starts at 14:17. With client and server clocks equal, the result is
             // simply dataSincronizacao minus the tolerance.
-            DateTime tolerancia = dataSincronizacao - (dataAtual.AddMinutes(sincronismoTolerancia) - DateTime.Now);
+            DateTime tolerancia = dataSincronizacao == DateTime.MinValue ? DateTime.MinValue : dataSincronizacao - (dataAtual.AddMinutes(sincronismoTolerancia) - DateTime.Now);
 
             Response response;
 
@@ -84,6 +86,7 @@ namespace JallaVan.Api.Controllers
         [Produces("application/json", Type = typeof(Response))]
         [ProducesResponseType(StatusCodes.Status200OK)]
         [ProducesResponseType(StatusCodes.Status400BadRequest)]
+        [NonAction]
         public async Task<IActionResult> QueryUf(string idUf)
         {
             Response response;
@@ -111,6 +114,7 @@ namespace JallaVan.Api.Controllers
         [Produces("application/json", Type = typeof(Response))]
         [ProducesResponseType(StatusCodes.Status200OK)]
         [ProducesResponseType(StatusCodes.Status400BadRequest)]
+        [NonAction]
         public async Task<IActionResult> QueryMunicipio()
         {
             Response response;
@@ -138,12 +142,13 @@ namespace JallaVan.Api.Controllers
         [Produces("application/json", Type = typeof(Response))]
         [ProducesResponseType(StatusCodes.Status200OK)]
         [ProducesResponseType(StatusCodes.Status400BadRequest)]
+        [NonAction]
         public async Task<IActionResult> QueryMunicipio(DateTime dataSincronizacao, DateTime dataAtual)
         {
             // Same clock-skew and tolerance shift as the UF sync overload: the filter date moves
             // back by the tolerance, plus however far the client's clock runs ahead of the
             // server's.
-            DateTime tolerancia = dataSincronizacao - (dataAtual.AddMinutes(sincronismoTolerancia) - DateTime.Now);
+            DateTime tolerancia = dataSincronizacao == DateTime.MinValue ? DateTime.MinValue : dataSincronizacao - (dataAtual.AddMinutes(sincronismoTolerancia) - DateTime.Now);
 
             Response response;
 
@@ -169,6 +174,7 @@ namespace JallaVan.Api.Controllers
         [Produces("application/json", Type = typeof(Response))]
         [ProducesResponseType(StatusCodes.Status200OK)]
         [ProducesResponseType(StatusCodes.Status400BadRequest)]
+        [NonAction]
         public async Task<IActionResult> QueryMunicipio(string idUf)
         {
             Response response;
@@ -196,6 +202,7 @@ namespace JallaVan.Api.Controllers
         [Produces("application/json", Type = typeof(Response))]
         [ProducesResponseType(StatusCodes.Status200OK)]
         [ProducesResponseType(StatusCodes.Status400BadRequest)]
+        [NonAction]
         public async Task<IActionResult> QueryMunicipio(string idUf, string idMunicipio)
         {
             Response response;
@@ -223,6 +230,7 @@ namespace JallaVan.Api.Controllers
         [Produces("application/json", Type = typeof(Response))]
         [ProducesResponseType(StatusCodes.Status200OK)]
         [ProducesResponseType(StatusCodes.Status400BadRequest)]
+        [NonAction]
         public async Task<IActionResult> QueryFornecedor()
         {
             Response response;
@@ -251,6 +259,7 @@ namespace JallaVan.Api.Controllers
         [Produces("application/json", Type = typeof(Response))]
         [ProducesResponseType(StatusCodes.Status200OK)]
         [ProducesResponseType(StatusCodes.Status400BadRequest)]
+        [NonAction]
         public async Task<IActionResult> QueryModeloDocumentoCondicaoPagamento()
         {
             Response response;
@@ -278,12 +287,13 @@ namespace JallaVan.Api.Controllers
         [Produces("application/json", Type = typeof(Response))]
         [ProducesResponseType(StatusCodes.Status200OK)]
         [ProducesResponseType(StatusCodes.Status400BadRequest)]
+        [NonAction]
         public async Task<IActionResult> QueryModeloDocumentoCondicaoPagamento(DateTime dataSincronizacao, DateTime dataAtual)
         {
             // Same shift as the other sync overloads. A client clock behind the server's by more
             // than the tolerance moves the start later than dataSincronizacao, so changes made in
             // that gap are not in the result.
-            DateTime tolerancia = dataSincronizacao - (dataAtual.AddMinutes(sincronismoTolerancia) - DateTime.Now);
+            DateTime tolerancia = dataSincronizacao == DateTime.MinValue ? DateTime.MinValue : dataSincronizacao - (dataAtual.AddMinutes(sincronismoTolerancia) - DateTime.Now);
 
             Response response;
 
@@ -308,6 +318,7 @@ namespace JallaVan.Api.Controllers
         [Produces("application/json", Type = typeof(Response))]
         [ProducesResponseType(StatusCodes.Status200OK)]
         [ProducesResponseType(StatusCodes.Status400BadRequest)]
+        [NonAction]
         public async Task<IActionResult> QueryModeloDocumentoCondicaoPagamento(string idModeloDocumento)
         {
             Response response;

@@ -42,6 +42,7 @@ namespace JallaVan.Api.Controllers
 
         }
 
+        [NonAction]
         public async Task<IActionResult> OnGetClassificacao(DateTime dataSincronizacao, DateTime dataAtual)
         {
             // Shifts the client's last sync time into server time and widens it by the tolerance:
@@ -49,10 +50,8 @@ namespace JallaVan.Api.Controllers
             // clock 12:00, server clock 12:02 and a tolerance of 5 minutes, the span is 12:05 -
             // 12:02 = 3 minutes, so the reference is 9:57. A client clock running behind the
             // server moves the reference later by that gap, a positive tolerance moves it earlier.
-            // This runs outside the try block, so if the result falls below DateTime.MinValue (for
-            // example, when dataSincronizacao binds to its default) the exception is not logged
-            // here.
-            var dataReferencia = dataSincronizacao - (dataAtual.AddMinutes(sincronismoTolerancia) - DateTime.Now);
+            // A dataSincronizacao of DateTime.MinValue stays MinValue: a full fetch.
+            var dataReferencia = dataSincronizacao == DateTime.MinValue ? DateTime.MinValue : dataSincronizacao - (dataAtual.AddMinutes(sincronismoTolerancia) - DateTime.Now);
 
             try
             {
@@ -71,9 +70,10 @@ namespace JallaVan.Api.Controllers
         }
 
         /// <summary>
-        /// These overloads are told apart by the parameter shape the route binds: none, two dates,
-        /// or one id string.
+        /// This overload and the one above have no route: the classificacoes/datas and
+        /// classificacoes/ids routes are served by QueryClassificacao.
         /// </summary>
+        [NonAction]
         public async Task<IActionResult> OnGetClassificacao(string idClassificacao)
         {
             try
@@ -122,7 +122,7 @@ namespace JallaVan.Api.Controllers
         public async Task<IActionResult> OnGetCategoriaProduto(DateTime dataSincronizacao, DateTime dataAtual)
         {
             // Same clock-offset and tolerance correction as the classification delta above.
-            var dataReferencia = dataSincronizacao - (dataAtual.AddMinutes(sincronismoTolerancia) - DateTime.Now);
+            var dataReferencia = dataSincronizacao == DateTime.MinValue ? DateTime.MinValue : dataSincronizacao - (dataAtual.AddMinutes(sincronismoTolerancia) - DateTime.Now);
 
             try
             {
@@ -188,7 +188,7 @@ namespace JallaVan.Api.Controllers
         public async Task<IActionResult> OnGetUnidadeMedida(DateTime dataSincronizacao, DateTime dataAtual)
         {
             // Same clock-offset and tolerance correction as the classification delta above.
-            var dataReferencia = dataSincronizacao - (dataAtual.AddMinutes(sincronismoTolerancia) - DateTime.Now);
+            var dataReferencia = dataSincronizacao == DateTime.MinValue ? DateTime.MinValue : dataSincronizacao - (dataAtual.AddMinutes(sincronismoTolerancia) - DateTime.Now);
 
             try
             {
@@ -254,7 +254,7 @@ namespace JallaVan.Api.Controllers
         public async Task<IActionResult> OnGetTipoFrete(DateTime dataSincronizacao, DateTime dataAtual)
         {
             // Same clock-offset and tolerance correction as the classification delta above.
-            var dataReferencia = dataSincronizacao - (dataAtual.AddMinutes(sincronismoTolerancia) - DateTime.Now);
+            var dataReferencia = dataSincronizacao == DateTime.MinValue ? DateTime.MinValue : dataSincronizacao - (dataAtual.AddMinutes(sincronismoTolerancia) - DateTime.Now);
 
             try
             {

@@ -67,7 +67,7 @@ namespace JallaVan.Api.Controllers
             DateTime dataSincronizacao,
             DateTime dataAtual)
         {
-            DateTime dataSincronizacaoAjustada = dataSincronizacao - (dataAtual.AddMinutes(sincronismoTolerancia) - DateTime.Now);
+            DateTime dataSincronizacaoAjustada = dataSincronizacao == DateTime.MinValue ? DateTime.MinValue : dataSincronizacao - (dataAtual.AddMinutes(sincronismoTolerancia) - DateTime.Now);
 
             Response response;
             try

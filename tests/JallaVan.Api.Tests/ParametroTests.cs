@@ -16,7 +16,8 @@ namespace JallaVan.Api.Tests
 
         /// <summary>
         /// Each entity: the insert of a row changed now (@p0, key 1) and one changed ten days ago
-        /// (@p1, key 2), then its full-read, sync ({d}, {a}) and by-key routes (the old row).
+        /// (@p1, key 2), then its full-read, sync ({d}, {a}; a {d} of DateTime.MinValue reads every
+        /// row) and by-key routes (the old row).
         /// </summary>
         public static IEnumerable<object[]> Entidades() => new[]
         {
@@ -67,6 +68,7 @@ namespace JallaVan.Api.Tests
             {
                 var linhas = await Linhas(client, rota.Replace("{d}", Data(agora.AddDays(-1))).Replace("{a}", Data(agora)));
                 Assert.Equal(nova, Assert.Single(linhas).GetProperty("data_alteracao").GetString());
+                Assert.Equal(2, (await Linhas(client, rota.Replace("{d}", Data(DateTime.MinValue)).Replace("{a}", Data(agora)))).Length);
             }
             foreach (var rota in chaves)
                 Assert.Equal(antiga, Assert.Single(await Linhas(client, rota)).GetProperty("data_alteracao").GetString());
@@ -96,6 +98,15 @@ namespace JallaVan.Api.Tests
             var response = await client.GetAsync("api/Parametro/Uf/Id/XX");
 
             Assert.Equal(HttpStatusCode.NoContent, response.StatusCode);
+        }
+
+        [Fact]
+        public async Task ControllerRouteAloneIsNoAction()
+        {
+            using var api = new Api();
+            var client = await api.ClienteAutenticado();
+
+            Assert.Equal(HttpStatusCode.NotFound, (await client.GetAsync("api/Parametro")).StatusCode);
         }
 
         [Fact]
