@@ -60,7 +60,7 @@ namespace JallaVan.Api.Controllers
             // A null response from the handler becomes 204 No Content. Otherwise only
             // response.Value is serialized, not the Response wrapper, which matches the 200 types
             // declared above.
-            return (response != null) ? (IActionResult)Ok(response.Value) : (IActionResult)NoContent();
+            return (response != null) ? Ok(response.Value) : NoContent();
         }
 
         /// <summary>
@@ -92,7 +92,7 @@ namespace JallaVan.Api.Controllers
                 throw;
             }
 
-            return (response != null) ? (IActionResult)Ok(response.Value) : (IActionResult)NoContent();
+            return (response != null) ? Ok(response.Value) : NoContent();
         }
 
         #endregion
@@ -126,7 +126,7 @@ namespace JallaVan.Api.Controllers
                 throw;
             }
 
-            return (response != null) ? (IActionResult)Ok(response.Value) : (IActionResult)NoContent();
+            return (response != null) ? Ok(response.Value) : NoContent();
         }
 
         /// <summary>
@@ -168,7 +168,7 @@ namespace JallaVan.Api.Controllers
             }
 
             // A null response from the handler means 204. Otherwise only the Value is returned.
-            return (response != null) ? (IActionResult)Ok(response.Value) : (IActionResult)NoContent();
+            return (response != null) ? Ok(response.Value) : NoContent();
         }
 
         /// <summary>
@@ -199,7 +199,7 @@ namespace JallaVan.Api.Controllers
                 throw;
             }
 
-            return (response != null) ? (IActionResult)Ok(response.Value) : (IActionResult)NoContent();
+            return (response != null) ? Ok(response.Value) : NoContent();
         }
 
         #endregion
@@ -233,7 +233,7 @@ namespace JallaVan.Api.Controllers
                 throw;
             }
 
-            return (response != null) ? (IActionResult)Ok(response.Value) : (IActionResult)NoContent();
+            return (response != null) ? Ok(response.Value) : NoContent();
         }
 
         /// <summary>
@@ -274,7 +274,7 @@ namespace JallaVan.Api.Controllers
             }
 
             // A null response from the handler means 204. Otherwise only the Value is returned.
-            return (response != null) ? (IActionResult)Ok(response.Value) : (IActionResult)NoContent();
+            return (response != null) ? Ok(response.Value) : NoContent();
         }
 
         /// <summary>
@@ -305,7 +305,7 @@ namespace JallaVan.Api.Controllers
                 throw;
             }
 
-            return (response != null) ? (IActionResult)Ok(response.Value) : (IActionResult)NoContent();
+            return (response != null) ? Ok(response.Value) : NoContent();
         }
 
         #endregion
@@ -339,7 +339,7 @@ namespace JallaVan.Api.Controllers
                 throw;
             }
 
-            return (response != null) ? (IActionResult)Ok(response.Value) : (IActionResult)NoContent();
+            return (response != null) ? Ok(response.Value) : NoContent();
         }
 
         /// <summary>
@@ -381,7 +381,7 @@ namespace JallaVan.Api.Controllers
             }
 
             // A null response from the handler means 204. Otherwise only the Value is returned.
-            return (response != null) ? (IActionResult)Ok(response.Value) : (IActionResult)NoContent();
+            return (response != null) ? Ok(response.Value) : NoContent();
         }
 
         /// <summary>
@@ -412,7 +412,7 @@ namespace JallaVan.Api.Controllers
                 throw;
             }
 
-            return (response != null) ? (IActionResult)Ok(response.Value) : (IActionResult)NoContent();
+            return (response != null) ? Ok(response.Value) : NoContent();
         }
 
         #endregion                     

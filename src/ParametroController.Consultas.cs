@@ -41,7 +41,7 @@ namespace JallaVan.Api.Controllers
 
             // A null response means nothing matched and yields 204 with no body. A non-null
             // Response is answered with 200 and only its Value, not the whole Response object.
-            return response != null ? Ok(response.Value) : (IActionResult)NoContent();
+            return response != null ? Ok(response.Value) : NoContent();
         }
 
         /// <summary>
@@ -75,7 +75,7 @@ namespace JallaVan.Api.Controllers
                 throw;
             }
 
-            return response != null ? Ok(response.Value) : (IActionResult)NoContent();
+            return response != null ? Ok(response.Value) : NoContent();
         }
 
         /// <summary>
@@ -102,7 +102,7 @@ namespace JallaVan.Api.Controllers
                 throw;
             }
 
-            return response != null ? Ok(response.Value) : (IActionResult)NoContent();
+            return response != null ? Ok(response.Value) : NoContent();
         }
         #endregion
 
@@ -130,7 +130,7 @@ namespace JallaVan.Api.Controllers
                 throw;
             }
 
-            return response != null ? Ok(response.Value) : (IActionResult)NoContent();
+            return response != null ? Ok(response.Value) : NoContent();
         }
 
         /// <summary>
@@ -163,7 +163,7 @@ namespace JallaVan.Api.Controllers
                 throw;
             }
 
-            return response != null ? Ok(response.Value) : (IActionResult)NoContent();
+            return response != null ? Ok(response.Value) : NoContent();
         }
 
         /// <summary>
@@ -190,7 +190,7 @@ namespace JallaVan.Api.Controllers
                 throw;
             }
 
-            return response != null ? Ok(response.Value) : (IActionResult)NoContent();
+            return response != null ? Ok(response.Value) : NoContent();
         }
 
         /// <summary>
@@ -218,7 +218,7 @@ namespace JallaVan.Api.Controllers
                 throw;
             }
 
-            return response != null ? Ok(response.Value) : (IActionResult)NoContent();
+            return response != null ? Ok(response.Value) : NoContent();
         }
         #endregion
 
@@ -247,7 +247,7 @@ namespace JallaVan.Api.Controllers
                 throw;
             }
 
-            return response != null ? Ok(response.Value) : (IActionResult)NoContent();
+            return response != null ? Ok(response.Value) : NoContent();
         }
         #endregion Fornecedor
 
@@ -275,7 +275,7 @@ namespace JallaVan.Api.Controllers
                 throw;
             }
 
-            return response != null ? Ok(response.Value) : (IActionResult)NoContent();
+            return response != null ? Ok(response.Value) : NoContent();
         }
 
         /// <summary>
@@ -307,7 +307,7 @@ namespace JallaVan.Api.Controllers
                 throw;
             }
 
-            return response != null ? Ok(response.Value) : (IActionResult)NoContent();
+            return response != null ? Ok(response.Value) : NoContent();
         }
 
         /// <summary>
@@ -335,7 +335,7 @@ namespace JallaVan.Api.Controllers
                 throw;
             }
 
-            return response != null ? Ok(response.Value) : (IActionResult)NoContent();
+            return response != null ? Ok(response.Value) : NoContent();
         }
         #endregion
     }

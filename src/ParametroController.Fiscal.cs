@@ -36,7 +36,7 @@ namespace JallaVan.Api.Controllers
                 var result = await _mediator.Send(new QueryClassificacao(dataSincronizacaoComTolerancia, null));
 
                 // A null result from the handler becomes 204 No Content rather than an empty 200.
-                return result == null ? (IActionResult)NoContent() : Ok(result.Value);
+                return result == null ? NoContent() : Ok(result.Value);
             }
             catch (Exception ex)
             {
@@ -60,7 +60,7 @@ namespace JallaVan.Api.Controllers
                 // only the id narrows the lookup.
                 var result = await _mediator.Send(new QueryClassificacao(DateTime.MinValue, idClassificacao));
 
-                return result == null ? (IActionResult)NoContent() : Ok(result.Value);
+                return result == null ? NoContent() : Ok(result.Value);
             }
             catch (Exception ex)
             {
@@ -81,7 +81,7 @@ namespace JallaVan.Api.Controllers
                 // DateTime.MinValue and null origin and destination states ask for the full table.
                 var result = await _mediator.Send(new QueryIcmsOrigemDestino(DateTime.MinValue, null, null));
 
-                return result == null ? (IActionResult)NoContent() : Ok(result.Value);
+                return result == null ? NoContent() : Ok(result.Value);
             }
             catch (Exception ex)
             {
@@ -105,7 +105,7 @@ namespace JallaVan.Api.Controllers
 
                 var result = await _mediator.Send(new QueryIcmsOrigemDestino(dataSincronizacaoComTolerancia, null, null));
 
-                return result == null ? (IActionResult)NoContent() : Ok(result.Value);
+                return result == null ? NoContent() : Ok(result.Value);
             }
             catch (Exception ex)
             {
@@ -127,7 +127,7 @@ namespace JallaVan.Api.Controllers
                 // format.
                 var result = await _mediator.Send(new QueryIcmsOrigemDestino(DateTime.MinValue, ufOrigem, ufDestino));
 
-                return result == null ? (IActionResult)NoContent() : Ok(result.Value);
+                return result == null ? NoContent() : Ok(result.Value);
             }
             catch (Exception ex)
             {
@@ -148,7 +148,7 @@ namespace JallaVan.Api.Controllers
                 // DateTime.MinValue and all-null keys ask for every entry.
                 var result = await _mediator.Send(new QueryNcmMvaOriginal(DateTime.MinValue, null, null, null, null));
 
-                return result == null ? (IActionResult)NoContent() : Ok(result.Value);
+                return result == null ? NoContent() : Ok(result.Value);
             }
             catch (Exception ex)
             {
@@ -172,7 +172,7 @@ namespace JallaVan.Api.Controllers
 
                 var result = await _mediator.Send(new QueryNcmMvaOriginal(dataSincronizacaoComTolerancia, null, null, null, null));
 
-                return result == null ? (IActionResult)NoContent() : Ok(result.Value);
+                return result == null ? NoContent() : Ok(result.Value);
             }
             catch (Exception ex)
             {
@@ -195,7 +195,7 @@ namespace JallaVan.Api.Controllers
                 // date bound is left open.
                 var result = await _mediator.Send(new QueryNcmMvaOriginal(DateTime.MinValue, idNcm, idEstabelecimento, excecaoFiscal, uf));
 
-                return result == null ? (IActionResult)NoContent() : Ok(result.Value);
+                return result == null ? NoContent() : Ok(result.Value);
             }
             catch(Exception ex)
             {

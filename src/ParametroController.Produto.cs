@@ -21,9 +21,8 @@ namespace JallaVan.Api.Controllers
         {
             try
             {
-                // The cast throws InvalidCastException if the handler returns something other than
-                // Response. A null result falls through to 204 No Content.
-                var response = (Response)await _mediator.Send(new QueryClassificacao(DateTime.MinValue));
+                // A null result falls through to 204 No Content.
+                var response = await _mediator.Send(new QueryClassificacao(DateTime.MinValue));
 
                 if (response != null)
                     return Ok(response.Value);
@@ -55,7 +54,7 @@ namespace JallaVan.Api.Controllers
 
             try
             {
-                var response = (Response)await _mediator.Send(new QueryClassificacao(dataReferencia));
+                var response = await _mediator.Send(new QueryClassificacao(dataReferencia));
 
                 if (response != null)
                     return Ok(response.Value);
@@ -80,7 +79,7 @@ namespace JallaVan.Api.Controllers
             {
                 // The id lookup uses the same MinValue reference as the full fetch, so only the id
                 // narrows the result.
-                var response = (Response)await _mediator.Send(new QueryClassificacao(DateTime.MinValue, idClassificacao));
+                var response = await _mediator.Send(new QueryClassificacao(DateTime.MinValue, idClassificacao));
 
                 if (response != null)
                     return Ok(response.Value);
@@ -104,7 +103,7 @@ namespace JallaVan.Api.Controllers
         {
             try
             {
-                var response = (Response)await _mediator.Send(new QueryCategoriaProduto(DateTime.MinValue));
+                var response = await _mediator.Send(new QueryCategoriaProduto(DateTime.MinValue));
 
                 if (response != null)
                     return Ok(response.Value);
@@ -126,7 +125,7 @@ namespace JallaVan.Api.Controllers
 
             try
             {
-                var response = (Response)await _mediator.Send(new QueryCategoriaProduto(dataReferencia));
+                var response = await _mediator.Send(new QueryCategoriaProduto(dataReferencia));
 
                 if (response != null)
                     return Ok(response.Value);
@@ -145,7 +144,7 @@ namespace JallaVan.Api.Controllers
         {
             try
             {
-                var response = (Response)await _mediator.Send(new QueryCategoriaProduto(DateTime.MinValue, idCategoriaProduto));
+                var response = await _mediator.Send(new QueryCategoriaProduto(DateTime.MinValue, idCategoriaProduto));
 
                 if (response != null)
                     return Ok(response.Value);
@@ -170,7 +169,7 @@ namespace JallaVan.Api.Controllers
         {
             try
             {
-                var response = (Response)await _mediator.Send(new QueryUnidadeMedida(DateTime.MinValue));
+                var response = await _mediator.Send(new QueryUnidadeMedida(DateTime.MinValue));
 
                 if (response != null)
                     return Ok(response.Value);
@@ -192,7 +191,7 @@ namespace JallaVan.Api.Controllers
 
             try
             {
-                var response = (Response)await _mediator.Send(new QueryUnidadeMedida(dataReferencia));
+                var response = await _mediator.Send(new QueryUnidadeMedida(dataReferencia));
 
                 if (response != null)
                     return Ok(response.Value);
@@ -211,7 +210,7 @@ namespace JallaVan.Api.Controllers
         {
             try
             {
-                var response = (Response)await _mediator.Send(new QueryUnidadeMedida(DateTime.MinValue, idUnidadeMedida));
+                var response = await _mediator.Send(new QueryUnidadeMedida(DateTime.MinValue, idUnidadeMedida));
 
                 if (response != null)
                     return Ok(response.Value);
@@ -236,7 +235,7 @@ namespace JallaVan.Api.Controllers
         {
             try
             {
-                var response = (Response)await _mediator.Send(new QueryTipoFrete(DateTime.MinValue));
+                var response = await _mediator.Send(new QueryTipoFrete(DateTime.MinValue));
 
                 if (response != null)
                     return Ok(response.Value);
@@ -258,7 +257,7 @@ namespace JallaVan.Api.Controllers
 
             try
             {
-                var response = (Response)await _mediator.Send(new QueryTipoFrete(dataReferencia));
+                var response = await _mediator.Send(new QueryTipoFrete(dataReferencia));
 
                 if (response != null)
                     return Ok(response.Value);
@@ -277,7 +276,7 @@ namespace JallaVan.Api.Controllers
         {
             try
             {
-                var response = (Response)await _mediator.Send(new QueryTipoFrete(DateTime.MinValue, idTipoFrete));
+                var response = await _mediator.Send(new QueryTipoFrete(DateTime.MinValue, idTipoFrete));
 
                 if (response != null)
                     return Ok(response.Value);
@@ -305,7 +304,7 @@ namespace JallaVan.Api.Controllers
             try
             {
                 // Configuration takes null rather than a reference date.
-                var response = (Response)await _mediator.Send(new QueryConfiguracao(null));
+                var response = await _mediator.Send(new QueryConfiguracao(null));
 
                 if (response != null)
                     return Ok(response.Value);
