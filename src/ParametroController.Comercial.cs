@@ -3,6 +3,7 @@ using JallaVan.Application.Requests;
 using JallaVan.Domain.Dtos;
 using MediatR;
 using Microsoft.AspNetCore.Authorization;
+using Microsoft.AspNetCore.Http;
 using Microsoft.AspNetCore.Mvc;
 using Microsoft.Extensions.Configuration;
 using System;
@@ -26,9 +27,9 @@ namespace JallaVan.Api.Controllers
         /// <response code="500">Falha no serviço</response>
         [HttpGet("{dataSincronizacao:datetime}/Fornecedor")]
         [Authorize(Policy = "Integration")]        
-        [ProducesResponseType(typeof(ListDto<FornecedorDto>), 200)]        
-        [ProducesResponseType(typeof(Response), 204)]
-        [ProducesResponseType(typeof(Response), 500)]
+        [ProducesResponseType(typeof(ListDto<FornecedorDto>), StatusCodes.Status200OK)]        
+        [ProducesResponseType(typeof(Response), StatusCodes.Status204NoContent)]
+        [ProducesResponseType(typeof(Response), StatusCodes.Status500InternalServerError)]
         public async Task<IActionResult> GetFornecedor(DateTime dataSincronizacao, DateTime dataAtual)
         {
             DateTime data;                     
@@ -73,9 +74,9 @@ namespace JallaVan.Api.Controllers
         /// <response code="500">Falha no serviço</response>
         [HttpGet("{idFornecedor}/Fornecedor")]
         [Authorize(Policy = "Integration")]
-        [ProducesResponseType(typeof(ListDto<FornecedorDto>), 200)]
-        [ProducesResponseType(typeof(Response), 204)]
-        [ProducesResponseType(typeof(Response), 500)]
+        [ProducesResponseType(typeof(ListDto<FornecedorDto>), StatusCodes.Status200OK)]
+        [ProducesResponseType(typeof(Response), StatusCodes.Status204NoContent)]
+        [ProducesResponseType(typeof(Response), StatusCodes.Status500InternalServerError)]
         public async Task<IActionResult> GetFornecedor(string idFornecedor)
         {            
             Response response;
@@ -108,9 +109,9 @@ namespace JallaVan.Api.Controllers
         /// <response code="500">Falha no serviço</response>
         [HttpGet("Representante")]
         [Authorize(Policy = "Integration")]
-        [ProducesResponseType(typeof(ListDto<RepresentanteDto>), 200)]
-        [ProducesResponseType(typeof(Response), 204)]
-        [ProducesResponseType(typeof(Response), 500)]
+        [ProducesResponseType(typeof(ListDto<RepresentanteDto>), StatusCodes.Status200OK)]
+        [ProducesResponseType(typeof(Response), StatusCodes.Status204NoContent)]
+        [ProducesResponseType(typeof(Response), StatusCodes.Status500InternalServerError)]
         public async Task<IActionResult> GetRepresentante()
         {
             Response response;
@@ -141,9 +142,9 @@ namespace JallaVan.Api.Controllers
         /// <response code="500">Falha no serviço</response>
         [HttpGet("{dataSincronizacao:datetime}/Representante")]
         [Authorize(Policy = "Integration")]
-        [ProducesResponseType(typeof(ListDto<RepresentanteDto>), 200)]
-        [ProducesResponseType(typeof(Response), 204)]
-        [ProducesResponseType(typeof(Response), 500)]
+        [ProducesResponseType(typeof(ListDto<RepresentanteDto>), StatusCodes.Status200OK)]
+        [ProducesResponseType(typeof(Response), StatusCodes.Status204NoContent)]
+        [ProducesResponseType(typeof(Response), StatusCodes.Status500InternalServerError)]
         public async Task<IActionResult> GetRepresentante(DateTime dataSincronizacao, DateTime dataAtual)
         {
             DateTime data;
@@ -181,9 +182,9 @@ namespace JallaVan.Api.Controllers
         /// <response code="500">Falha no serviço</response>
         [HttpGet("{idRepresentante}/Representante")]
         [Authorize(Policy = "Integration")]
-        [ProducesResponseType(typeof(RepresentanteDto), 200)]
-        [ProducesResponseType(typeof(Response), 204)]
-        [ProducesResponseType(typeof(Response), 500)]
+        [ProducesResponseType(typeof(RepresentanteDto), StatusCodes.Status200OK)]
+        [ProducesResponseType(typeof(Response), StatusCodes.Status204NoContent)]
+        [ProducesResponseType(typeof(Response), StatusCodes.Status500InternalServerError)]
         public async Task<IActionResult> GetRepresentante(string idRepresentante)
         {
             Response response;
@@ -215,9 +216,9 @@ namespace JallaVan.Api.Controllers
         /// <response code="500">Falha no serviço</response>
         [HttpGet("Transportadora")]
         [Authorize(Policy = "Integration")]
-        [ProducesResponseType(typeof(ListDto<TransportadoraDto>), 200)]
-        [ProducesResponseType(typeof(Response), 204)]
-        [ProducesResponseType(typeof(Response), 500)]
+        [ProducesResponseType(typeof(ListDto<TransportadoraDto>), StatusCodes.Status200OK)]
+        [ProducesResponseType(typeof(Response), StatusCodes.Status204NoContent)]
+        [ProducesResponseType(typeof(Response), StatusCodes.Status500InternalServerError)]
         public async Task<IActionResult> GetTransportadora()
         {
             Response response;
@@ -248,9 +249,9 @@ namespace JallaVan.Api.Controllers
         /// <response code="500">Falha no serviço</response>
         [HttpGet("{dataSincronizacao:datetime}/Transportadora")]
         [Authorize(Policy = "Integration")]
-        [ProducesResponseType(typeof(ListDto<TransportadoraDto>), 200)]
-        [ProducesResponseType(typeof(Response), 204)]
-        [ProducesResponseType(typeof(Response), 500)]
+        [ProducesResponseType(typeof(ListDto<TransportadoraDto>), StatusCodes.Status200OK)]
+        [ProducesResponseType(typeof(Response), StatusCodes.Status204NoContent)]
+        [ProducesResponseType(typeof(Response), StatusCodes.Status500InternalServerError)]
         public async Task<IActionResult> GetTransportadora(DateTime dataSincronizacao, DateTime dataAtual)
         {
             DateTime data;
@@ -287,9 +288,9 @@ namespace JallaVan.Api.Controllers
         /// <response code="500">Falha no serviço</response>
         [HttpGet("{idTransportadora}/Transportadora")]
         [Authorize(Policy = "Integration")]
-        [ProducesResponseType(typeof(TransportadoraDto), 200)]
-        [ProducesResponseType(typeof(Response), 204)]
-        [ProducesResponseType(typeof(Response), 500)]
+        [ProducesResponseType(typeof(TransportadoraDto), StatusCodes.Status200OK)]
+        [ProducesResponseType(typeof(Response), StatusCodes.Status204NoContent)]
+        [ProducesResponseType(typeof(Response), StatusCodes.Status500InternalServerError)]
         public async Task<IActionResult> GetTransportadora(string idTransportadora)
         {
             Response response;
@@ -321,9 +322,9 @@ namespace JallaVan.Api.Controllers
         /// <response code="500">Falha no serviço</response>
         [HttpGet("TabelaPreco")]
         [Authorize(Policy = "Integration")]
-        [ProducesResponseType(typeof(ListDto<TabelaPrecoDto>), 200)]
-        [ProducesResponseType(typeof(Response), 204)]
-        [ProducesResponseType(typeof(Response), 500)]
+        [ProducesResponseType(typeof(ListDto<TabelaPrecoDto>), StatusCodes.Status200OK)]
+        [ProducesResponseType(typeof(Response), StatusCodes.Status204NoContent)]
+        [ProducesResponseType(typeof(Response), StatusCodes.Status500InternalServerError)]
         public async Task<IActionResult> GetTabelaPreco()
         {
             Response response;
@@ -354,9 +355,9 @@ namespace JallaVan.Api.Controllers
         /// <response code="500">Falha no serviço</response>
         [HttpGet("{dataSincronizacao:datetime}/TabelaPreco")]
         [Authorize(Policy = "Integration")]
-        [ProducesResponseType(typeof(ListDto<TabelaPrecoDto>), 200)]
-        [ProducesResponseType(typeof(Response), 204)]
-        [ProducesResponseType(typeof(Response), 500)]        
+        [ProducesResponseType(typeof(ListDto<TabelaPrecoDto>), StatusCodes.Status200OK)]
+        [ProducesResponseType(typeof(Response), StatusCodes.Status204NoContent)]
+        [ProducesResponseType(typeof(Response), StatusCodes.Status500InternalServerError)]        
         public async Task<IActionResult> GetTabelaPreco(DateTime dataSincronizacao, DateTime dataAtual)
         {
             DateTime data;
@@ -394,9 +395,9 @@ namespace JallaVan.Api.Controllers
         /// <response code="500">Falha no serviço</response>
         [HttpGet("{idTabelaPreco}/TabelaPreco")]
         [Authorize(Policy = "Integration")]
-        [ProducesResponseType(typeof(TabelaPrecoDto), 200)]
-        [ProducesResponseType(typeof(Response), 204)]
-        [ProducesResponseType(typeof(Response), 500)]
+        [ProducesResponseType(typeof(TabelaPrecoDto), StatusCodes.Status200OK)]
+        [ProducesResponseType(typeof(Response), StatusCodes.Status204NoContent)]
+        [ProducesResponseType(typeof(Response), StatusCodes.Status500InternalServerError)]
         public async Task<IActionResult> GetTabelaPreco(string idTabelaPreco)
         {
             Response response;
