@@ -61,13 +61,13 @@ namespace JallaVan.Api.Controllers
             // client now 14:30, server now 14:32, tolerance 5: 14:30 + 5 − 14:32 = 3 minutes, so
             // the filter starts at 14:17. With client and server clocks equal, the result is
             // simply dataSincronizacao minus the tolerance.
-            DateTime tolerancia = dataSincronizacao == DateTime.MinValue ? DateTime.MinValue : dataSincronizacao - (dataAtual.AddMinutes(sincronismoTolerancia) - DateTime.Now);
+            DateTime dataSincronizacaoAjustada = dataSincronizacao == DateTime.MinValue ? DateTime.MinValue : dataSincronizacao - (dataAtual.AddMinutes(sincronismoTolerancia) - DateTime.Now);
 
             Response response;
 
             try
             {
-                response = await _mediator.Send(new QueryUf(tolerancia, null));
+                response = await _mediator.Send(new QueryUf(dataSincronizacaoAjustada, null));
             }
             catch (Exception exception)
             {
@@ -148,14 +148,14 @@ namespace JallaVan.Api.Controllers
             // Same clock-skew and tolerance shift as the UF sync overload: the filter date moves
             // back by the tolerance, plus however far the client's clock runs ahead of the
             // server's.
-            DateTime tolerancia = dataSincronizacao == DateTime.MinValue ? DateTime.MinValue : dataSincronizacao - (dataAtual.AddMinutes(sincronismoTolerancia) - DateTime.Now);
+            DateTime dataSincronizacaoAjustada = dataSincronizacao == DateTime.MinValue ? DateTime.MinValue : dataSincronizacao - (dataAtual.AddMinutes(sincronismoTolerancia) - DateTime.Now);
 
             Response response;
 
             try
             {
                 // Only the adjusted date filters here; both ids stay null so all UFs are included.
-                response = await _mediator.Send(new QueryMunicipio(tolerancia, null, null));
+                response = await _mediator.Send(new QueryMunicipio(dataSincronizacaoAjustada, null, null));
             }
             catch (Exception exception)
             {
@@ -293,13 +293,13 @@ namespace JallaVan.Api.Controllers
             // Same shift as the other sync overloads. A client clock behind the server's by more
             // than the tolerance moves the start later than dataSincronizacao, so changes made in
             // that gap are not in the result.
-            DateTime tolerancia = dataSincronizacao == DateTime.MinValue ? DateTime.MinValue : dataSincronizacao - (dataAtual.AddMinutes(sincronismoTolerancia) - DateTime.Now);
+            DateTime dataSincronizacaoAjustada = dataSincronizacao == DateTime.MinValue ? DateTime.MinValue : dataSincronizacao - (dataAtual.AddMinutes(sincronismoTolerancia) - DateTime.Now);
 
             Response response;
 
             try
             {
-                response = await _mediator.Send(new QueryModeloDocumentoCondicaoPagamento(tolerancia, null));
+                response = await _mediator.Send(new QueryModeloDocumentoCondicaoPagamento(dataSincronizacaoAjustada, null));
             }
             catch (Exception exception)
             {

@@ -228,7 +228,7 @@ namespace JallaVan.Api.Controllers
 
 
         #endregion
-        #region TimoFrete
+        #region TipoFrete
 
         [HttpGet("TipoFrete")]
         public async Task<IActionResult> OnGetTipoFrete()
