@@ -41,7 +41,7 @@ namespace JallaVan.Api.Controllers
             // date of 12:00 becomes 11:45. If the client clock runs behind by more than the
             // tolerance, the offset is negative and the start moves later instead. DateTime.Now is
             // server local time, so dataAtual is assumed to be on the same clock basis.
-            data = dataSincronizacao == DateTime.MinValue ? DateTime.MinValue : dataSincronizacao.Subtract(dataAtual.AddMinutes(sincronismoTolerancia) - DateTime.Now);                        
+            data = AjustarDataSincronizacao(dataSincronizacao, dataAtual);                        
 
             Response response;
 
@@ -152,7 +152,7 @@ namespace JallaVan.Api.Controllers
             // This uses the same correction as the supplier sync: start = dataSincronizacao −
             // ((dataAtual + tolerance minutes) − server Now). For example, if the tolerance is 10
             // and the clocks agree, the start moves back 10 minutes.
-            data = dataSincronizacao == DateTime.MinValue ? DateTime.MinValue : dataSincronizacao.Subtract(dataAtual.AddMinutes(sincronismoTolerancia) - DateTime.Now);
+            data = AjustarDataSincronizacao(dataSincronizacao, dataAtual);
 
             Response response;
 
@@ -259,7 +259,7 @@ namespace JallaVan.Api.Controllers
             // This uses the same tolerance and clock-offset correction as the other date-based
             // syncs. A client clock that is ahead widens the window, and one that is behind by
             // more than the tolerance narrows it.
-            data = dataSincronizacao == DateTime.MinValue ? DateTime.MinValue : dataSincronizacao.Subtract(dataAtual.AddMinutes(sincronismoTolerancia) - DateTime.Now);
+            data = AjustarDataSincronizacao(dataSincronizacao, dataAtual);
 
             Response response;
 
@@ -365,7 +365,7 @@ namespace JallaVan.Api.Controllers
             // This uses the same correction as the other syncs: start = dataSincronizacao −
             // ((dataAtual + tolerance) − Now). For example, with a tolerance of 10, a client 2
             // minutes behind gives an offset of 8 minutes.
-            data = dataSincronizacao == DateTime.MinValue ? DateTime.MinValue : dataSincronizacao.Subtract(dataAtual.AddMinutes(sincronismoTolerancia) - DateTime.Now);            
+            data = AjustarDataSincronizacao(dataSincronizacao, dataAtual);            
 
             Response response;
 

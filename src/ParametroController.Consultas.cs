@@ -61,7 +61,7 @@ namespace JallaVan.Api.Controllers
             // client now 14:30, server now 14:32, tolerance 5: 14:30 + 5 − 14:32 = 3 minutes, so
             // the filter starts at 14:17. With client and server clocks equal, the result is
             // simply dataSincronizacao minus the tolerance.
-            DateTime dataSincronizacaoAjustada = dataSincronizacao == DateTime.MinValue ? DateTime.MinValue : dataSincronizacao - (dataAtual.AddMinutes(sincronismoTolerancia) - DateTime.Now);
+            DateTime dataSincronizacaoAjustada = AjustarDataSincronizacao(dataSincronizacao, dataAtual);
 
             Response response;
 
@@ -148,7 +148,7 @@ namespace JallaVan.Api.Controllers
             // Same clock-skew and tolerance shift as the UF sync overload: the filter date moves
             // back by the tolerance, plus however far the client's clock runs ahead of the
             // server's.
-            DateTime dataSincronizacaoAjustada = dataSincronizacao == DateTime.MinValue ? DateTime.MinValue : dataSincronizacao - (dataAtual.AddMinutes(sincronismoTolerancia) - DateTime.Now);
+            DateTime dataSincronizacaoAjustada = AjustarDataSincronizacao(dataSincronizacao, dataAtual);
 
             Response response;
 
@@ -293,7 +293,7 @@ namespace JallaVan.Api.Controllers
             // Same shift as the other sync overloads. A client clock behind the server's by more
             // than the tolerance moves the start later than dataSincronizacao, so changes made in
             // that gap are not in the result.
-            DateTime dataSincronizacaoAjustada = dataSincronizacao == DateTime.MinValue ? DateTime.MinValue : dataSincronizacao - (dataAtual.AddMinutes(sincronismoTolerancia) - DateTime.Now);
+            DateTime dataSincronizacaoAjustada = AjustarDataSincronizacao(dataSincronizacao, dataAtual);
 
             Response response;
 

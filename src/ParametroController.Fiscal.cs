@@ -29,7 +29,7 @@ namespace JallaVan.Api.Controllers
                 // minutes ahead, the cutoff goes back 8 minutes. With both clocks in step it goes
                 // back exactly the tolerance. A caller clock running behind by more than the
                 // tolerance moves the cutoff later.
-                var dataSincronizacaoComTolerancia = dataSincronizacao == DateTime.MinValue ? DateTime.MinValue : dataSincronizacao - (dataAtual.AddMinutes(sincronismoTolerancia) - DateTime.Now);
+                var dataSincronizacaoComTolerancia = AjustarDataSincronizacao(dataSincronizacao, dataAtual);
 
                 // The date is already corrected here. Passing null as the id asks for every
                 // classification changed since the cutoff.
@@ -101,7 +101,7 @@ namespace JallaVan.Api.Controllers
             {
                 // Uses the same clock-difference and tolerance correction as the classification
                 // sync.
-                var dataSincronizacaoComTolerancia = dataSincronizacao == DateTime.MinValue ? DateTime.MinValue : dataSincronizacao - (dataAtual.AddMinutes(sincronismoTolerancia) - DateTime.Now);
+                var dataSincronizacaoComTolerancia = AjustarDataSincronizacao(dataSincronizacao, dataAtual);
 
                 var result = await _mediator.Send(new QueryIcmsOrigemDestino(dataSincronizacaoComTolerancia, null, null));
 
@@ -168,7 +168,7 @@ namespace JallaVan.Api.Controllers
             {
                 // Uses the same clock-difference and tolerance correction as the classification
                 // sync.
-                var dataSincronizacaoComTolerancia = dataSincronizacao == DateTime.MinValue ? DateTime.MinValue : dataSincronizacao - (dataAtual.AddMinutes(sincronismoTolerancia) - DateTime.Now);
+                var dataSincronizacaoComTolerancia = AjustarDataSincronizacao(dataSincronizacao, dataAtual);
 
                 var result = await _mediator.Send(new QueryNcmMvaOriginal(dataSincronizacaoComTolerancia, null, null, null, null));
 

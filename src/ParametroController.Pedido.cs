@@ -20,7 +20,7 @@ namespace JallaVan.Api.Controllers
         public async Task<IActionResult> GetAllModeloDocumento(DateTime dataSincronizacao, DateTime dataAtual)
         {
             //Obtem a data da última sincronização, ajustando com a tolerância.
-            DateTime dataSincronizacaoAjustada = dataSincronizacao == DateTime.MinValue ? DateTime.MinValue : dataSincronizacao - (dataAtual.AddMinutes(sincronismoTolerancia) - DateTime.Now);
+            DateTime dataSincronizacaoAjustada = AjustarDataSincronizacao(dataSincronizacao, dataAtual);
 
             // The sync date above is shifted back by the gap between the client's clock plus the
             // tolerance and the server's clock. For example, with a client clock at 10:05, a
@@ -111,7 +111,7 @@ namespace JallaVan.Api.Controllers
         public async Task<IActionResult> GetAllEtapaPedido(DateTime dataSincronizacao, DateTime dataAtual)
         {
             //Obtem a data da última sincronização, ajustando com a tolerância.
-            DateTime dataSincronizacaoAjustada = dataSincronizacao == DateTime.MinValue ? DateTime.MinValue : dataSincronizacao - (dataAtual.AddMinutes(sincronismoTolerancia) - DateTime.Now);
+            DateTime dataSincronizacaoAjustada = AjustarDataSincronizacao(dataSincronizacao, dataAtual);
 
             // This uses the same clock and tolerance adjustment as the document-template sync, so
             // every sync route shares one rule for the lower bound.
@@ -188,7 +188,7 @@ namespace JallaVan.Api.Controllers
         public async Task<IActionResult> GetAllSituacaoPedidoItem(DateTime dataSincronizacao, DateTime dataAtual)
         {
             //Obtem a data da última sincronização, ajustando com a tolerância.
-            DateTime dataSincronizacaoAjustada = dataSincronizacao == DateTime.MinValue ? DateTime.MinValue : dataSincronizacao - (dataAtual.AddMinutes(sincronismoTolerancia) - DateTime.Now);
+            DateTime dataSincronizacaoAjustada = AjustarDataSincronizacao(dataSincronizacao, dataAtual);
 
             // The item-status sync uses the adjusted date, so a skewed client clock widens or
             // narrows the window by the size of the skew.
@@ -265,7 +265,7 @@ namespace JallaVan.Api.Controllers
         public async Task<IActionResult> GetAllCondicaoPagamento(DateTime dataSincronizacao, DateTime dataAtual)
         {
             //Obtem a data da última sincronização, ajustando com a tolerância.
-            DateTime dataSincronizacaoAjustada = dataSincronizacao == DateTime.MinValue ? DateTime.MinValue : dataSincronizacao - (dataAtual.AddMinutes(sincronismoTolerancia) - DateTime.Now);
+            DateTime dataSincronizacaoAjustada = AjustarDataSincronizacao(dataSincronizacao, dataAtual);
 
             // The payment-term sync uses the adjusted date computed above, in the same way as the
             // other sync routes.

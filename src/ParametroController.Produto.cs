@@ -49,8 +49,7 @@ namespace JallaVan.Api.Controllers
             // clock 12:00, server clock 12:02 and a tolerance of 5 minutes, the span is 12:05 -
             // 12:02 = 3 minutes, so the reference is 9:57. A client clock running behind the
             // server moves the reference later by that gap, a positive tolerance moves it earlier.
-            // A dataSincronizacao of DateTime.MinValue stays MinValue: a full fetch.
-            var dataReferencia = dataSincronizacao == DateTime.MinValue ? DateTime.MinValue : dataSincronizacao - (dataAtual.AddMinutes(sincronismoTolerancia) - DateTime.Now);
+            var dataReferencia = AjustarDataSincronizacao(dataSincronizacao, dataAtual);
 
             try
             {
@@ -121,7 +120,7 @@ namespace JallaVan.Api.Controllers
         public async Task<IActionResult> OnGetCategoriaProduto(DateTime dataSincronizacao, DateTime dataAtual)
         {
             // Same clock-offset and tolerance correction as the classification delta above.
-            var dataReferencia = dataSincronizacao == DateTime.MinValue ? DateTime.MinValue : dataSincronizacao - (dataAtual.AddMinutes(sincronismoTolerancia) - DateTime.Now);
+            var dataReferencia = AjustarDataSincronizacao(dataSincronizacao, dataAtual);
 
             try
             {
@@ -187,7 +186,7 @@ namespace JallaVan.Api.Controllers
         public async Task<IActionResult> OnGetUnidadeMedida(DateTime dataSincronizacao, DateTime dataAtual)
         {
             // Same clock-offset and tolerance correction as the classification delta above.
-            var dataReferencia = dataSincronizacao == DateTime.MinValue ? DateTime.MinValue : dataSincronizacao - (dataAtual.AddMinutes(sincronismoTolerancia) - DateTime.Now);
+            var dataReferencia = AjustarDataSincronizacao(dataSincronizacao, dataAtual);
 
             try
             {
@@ -253,7 +252,7 @@ namespace JallaVan.Api.Controllers
         public async Task<IActionResult> OnGetTipoFrete(DateTime dataSincronizacao, DateTime dataAtual)
         {
             // Same clock-offset and tolerance correction as the classification delta above.
-            var dataReferencia = dataSincronizacao == DateTime.MinValue ? DateTime.MinValue : dataSincronizacao - (dataAtual.AddMinutes(sincronismoTolerancia) - DateTime.Now);
+            var dataReferencia = AjustarDataSincronizacao(dataSincronizacao, dataAtual);
 
             try
             {

@@ -31,6 +31,15 @@ namespace JallaVan.Api.Controllers
             sincronismoTolerancia = Convert.ToInt32(configuration["Synchronism:ToleranceInMinutes"]);
         }
 
+        /// <summary>
+        /// The client's last sync, moved back by the tolerance plus how far the client's clock
+        /// (dataAtual) runs ahead of the server's. DateTime.MinValue stays MinValue: a full fetch.
+        /// </summary>
+        private DateTime AjustarDataSincronizacao(DateTime dataSincronizacao, DateTime dataAtual)
+        {
+            return dataSincronizacao == DateTime.MinValue ? DateTime.MinValue : dataSincronizacao - (dataAtual.AddMinutes(sincronismoTolerancia) - DateTime.Now);
+        }
+
         #region "Estabelecimento"
 
         /// <summary>
@@ -67,7 +76,7 @@ namespace JallaVan.Api.Controllers
             DateTime dataSincronizacao,
             DateTime dataAtual)
         {
-            DateTime dataSincronizacaoAjustada = dataSincronizacao == DateTime.MinValue ? DateTime.MinValue : dataSincronizacao - (dataAtual.AddMinutes(sincronismoTolerancia) - DateTime.Now);
+            DateTime dataSincronizacaoAjustada = AjustarDataSincronizacao(dataSincronizacao, dataAtual);
 
             Response response;
             try
